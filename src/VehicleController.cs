@@ -37,6 +37,11 @@ public class VehicleController : MonoBehaviour {
 		dumper.GetComponent<CarController>().Default();
 		dumper.GetComponent<Rotation>().enabled =true;
 	}
+	// Receives "ChangeTarget" when control passes to the dumper, so the chase camera trails it.
+	public void ChangeTarget()
+	{
+		GetComponent<SmoothFollow> ().target = dumper.transform;
+	}
 	public void ApplyBreaks(bool a){
 		excavator1.SendMessage ("ApplyBreaks");
 		
