@@ -64,11 +64,12 @@ public class Detection2 : MonoBehaviour {
             {
                 audio.PlayOneShot(crash);
                 Debug.Log("Bus Takra with Cone " + life);
-                // lifeCount must be at least 1 and at most the length of jalnotraLife; it is never
-                // decreased here, so the same icon is hidden on each hit.
+                // lifeCount must be at least 1 and at most the length of jalnotraLife; each hit
+                // hides the last icon left and lowers it, and the hit on the last life fails.
                 jalnotraLife[lifeCount-1].SetActive(false);
                 if (lifeCount > 1)
                 {
+                    lifeCount--;
                 }
                 else
                 {
