@@ -126,7 +126,7 @@ public static class Player
 	}
 
 	/// <summary>Where the object lies on the screen, through the camera that shows it.</summary>
-	static Vector3 ScreenPoint (string name)
+	public static Vector3 ScreenPoint (string name)
 	{
 		Vector3 at = Scenes.objects [name].transform.position;
 		foreach (GameObject view in Scenes.objects.Values.Where (o => o.camera)) {
