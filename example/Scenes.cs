@@ -66,6 +66,7 @@ public static class Scenes
 		turntable.AddComponent<rotationexcavator> ();
 		shop.yellow = Obj ("yellow", turntable, 0, 0, 0);
 		shop.red = Obj ("red", turntable, 0, 0, 0);
+		shop.red.AddComponent<MeshRenderer> ().material = truck;
 		shop.yelowbusbar = Obj ("yellowbusbar", null, 0, -1, 0);
 		shop.whitebusbar = Obj ("whitebusbar", null, 0, -1, 0);
 	}

@@ -49,8 +49,6 @@ namespace UnityEngine
 			all.Add (this);
 		}
 
-		public bool activeSelf { get { return active; } }
-
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}

@@ -25,12 +25,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal bool live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 
-		/// <summary>Where a ray from outside enters the box (its transform with center and size).</summary>
+		/// <summary>Where a ray from outside enters the box (its transform with its size).</summary>
 		internal bool Entered (Vector3 origin, Vector3 direction, out float distance)
 		{
 			Quaternion inverse = Quaternion.Inverse (transform.rotation);
@@ -39,7 +38,7 @@ namespace UnityEngine
 			Vector3 d = inverse * direction;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++) {
-				float start = o [i] / scale [i] - center [i], along = d [i] / scale [i], half = size [i] / 2;
+				float start = o [i] / scale [i], along = d [i] / scale [i], half = size [i] / 2;
 				if (along == 0) {
 					if (Math.Abs (start) > half)
 						near = float.PositiveInfinity;
@@ -58,7 +57,7 @@ namespace UnityEngine
 		{
 			float[] low = { float.MaxValue, float.MaxValue, float.MaxValue }, high = { float.MinValue, float.MinValue, float.MinValue };
 			for (int corner = 0; corner < 8; corner++) {
-				Vector3 local = center + Vector3.Scale (size / 2, new Vector3 ((corner & 1) * 2 - 1, (corner & 2) - 1, (corner & 4) / 2 - 1));
+				Vector3 local = Vector3.Scale (size / 2, new Vector3 ((corner & 1) * 2 - 1, (corner & 2) - 1, (corner & 4) / 2 - 1));
 				Vector3 p = transform.position + transform.rotation * Vector3.Scale (transform.localScale, local);
 				for (int i = 0; i < 3; i++) {
 					low [i] = Math.Min (low [i], p [i]);
