@@ -88,8 +88,9 @@ public class GameDialogs : MonoBehaviour {
 		
 		DisableVehControls (false);
 		
-		// Stores the unlocked level as scene index minus 1.
-		PlayerPrefs.SetInt ("LevelOpen", Application.loadedLevel-1);
+		// Raises the unlocked level to scene index minus 1; replaying an earlier level never lowers it.
+		if (PlayerPrefs.GetInt ("LevelOpen") < Application.loadedLevel-1)
+			PlayerPrefs.SetInt ("LevelOpen", Application.loadedLevel-1);
 		
 		int tempCash=PlayerPrefs.GetInt("Cash");
 		// Cash is raised to at least (scene index - 2) * 1000, e.g. scene 5 gives 3000; it is

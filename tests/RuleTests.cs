@@ -70,6 +70,10 @@ public class RuleTests : Playing
 		Assert.Equal (2, log.Split ("interstitial-gameplay-end shown").Length);
 		Assert.True (Shown ("failed"));
 		Assert.False (Shown ("pause"));
+		// Replaying an earlier level keeps the later ones open.
+		PlayerPrefs.SetInt ("LevelOpen", 9);
+		Play ("press MainCamera Dia_Success");
+		Assert.Equal (9, PlayerPrefs.GetInt ("LevelOpen"));
 	}
 
 	[Fact]
