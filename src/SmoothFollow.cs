@@ -34,9 +34,9 @@ public bool cameraSwitch;
 			dashboard.SetActive (false);
 			cameraSwitchButton.SetActive (false);
 			}
-			// After a pause, the dashboard and switch button return only in cockpit view.
-			if (!TimeController.isGamePaused&&cameraSwitch){
-			dashboard.SetActive (true);
+			// After a pause, the switch button returns, and the dashboard only in cockpit view.
+			if (!TimeController.isGamePaused){
+			dashboard.SetActive (cameraSwitch);
 			cameraSwitchButton.SetActive (true);
 			
 			}

@@ -217,6 +217,10 @@ public class JobTests : Playing
 		Play ("press MainCamera SwitchCamera", "press MainCamera LightSwitch");
 		Assert.True (Obj ("dumper").GetComponent<MeshRenderer> ().enabled);
 		Assert.True (Shown ("headlights"));
+		// Resumed in the chase view, the switch button comes back and the dashboard stays hidden.
+		Play ("press MainCamera Btn_Resume");
+		Assert.True (Shown ("cameraswitch"));
+		Assert.False (Shown ("dashboard"));
 	}
 
 	[Fact]
