@@ -191,7 +191,7 @@ public class CarController: MonoBehaviour {
 	{
 
         // All input and torque work stops while paused, over, not started, or when the shared time
-        // controller reports time-up or pause.
+        // controller reports time-up or pause; the wheels are then left undriven.
         if (!isPaused && !isGameOver && isGameStart && !TimeController.isTimeOver && !TimeController.isGamePaused)
         {
 
@@ -303,6 +303,12 @@ public class CarController: MonoBehaviour {
                     }
 
 
+                }
+                // Letting go off the pads releases them too.
+                if (Input.GetMouseButtonUp(0))
+                {
+                    apply_brakes = false;
+                    apply_gas = false;
                 }
 
 
@@ -479,12 +485,15 @@ public class CarController: MonoBehaviour {
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
 
-            // While braking, rear drive torque is zeroed so motor and brake do not fight; a
-            // "backpart" object has only colliders 0 and 1 driven here.
+            // While braking, drive torque is zeroed on every wheel, the front ones driven in
+            // four-wheel drive too, so motor and brake do not fight; a "backpart" object has only
+            // colliders 0 and 1 driven here.
             if (brake > 0.0f)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 if (gameObject.tag != "backpart")
                 {
                     GetCollider(2).brakeTorque = brake;
@@ -548,6 +557,17 @@ public class CarController: MonoBehaviour {
                 isCollisionEnable = true;
             }
         }
+        else
+        {
+            // While stopped no wheel is driven, even if a pedal was held as it stopped.
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
+            if (gameObject.tag != "backpart")
+            {
+                GetCollider(2).motorTorque = 0;
+                GetCollider(3).motorTorque = 0;
+            }
+        }
     }
 
     public GameObject StartTheCarText;
@@ -586,6 +606,8 @@ public class CarController: MonoBehaviour {
 
 		GetCollider(0).brakeTorque = rigidbody.mass * 0.9f;
 		GetCollider(1).brakeTorque = rigidbody.mass * 0.9f;
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
 		if (gameObject.tag != "backpart")
 		{
 			GetCollider(2).brakeTorque = rigidbody.mass * 0.9f;

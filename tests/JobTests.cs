@@ -201,6 +201,13 @@ public class JobTests : Playing
 		Assert.Contains ("sound fail", log);
 		Play ("hold GasPad 1");
 		Assert.Equal (0, Obj ("excavator1").transform.position.z, 3);
+		// Gas held as the time runs out no longer drives the wheels.
+		Play ("press MainCamera Btn_Restart", "wait 119");
+		Down ("GasPad");
+		Play ("wait 1.5");
+		Assert.True (Shown ("timesup"));
+		Assert.Equal (0, Wheel ("excavator1", 2).motorTorque);
+		Up ();
 	}
 
 	[Fact]

@@ -123,11 +123,19 @@ public class RuleTests : Playing
 	public void Driving_ByTouchTogglesTheJoystickAndDrives ()
 	{
 		Application.platform = RuntimePlatform.Android;
+		PlayerPrefs.SetInt ("fourwheeldrive", 1);
 		ToLevel (3);
 		Play ("click joystick");
 		Assert.Equal ("joyReverse", Obj ("joystick").GetComponent<SpriteRenderer> ().sprite.name);
 		Play ("hold GasPad 1");
 		Assert.True (Obj ("excavator1").transform.position.z > 0.5f);
+		// A second finger on the brake while the gas is held takes the drive off all four wheels.
+		Down ("GasPad");
+		Assert.Equal (60, Wheel ("excavator1", 0).motorTorque, 3);
+		Down ("BreakPad");
+		for (int i = 0; i < 4; i++)
+			Assert.Equal (0, Wheel ("excavator1", i).motorTorque);
+		Up ();
 		Play ("turn SteeringWheel 270", "wait 0.1");
 		Assert.Equal (15, Wheel ("excavator1", 1).steerAngle, 3);
 	}
