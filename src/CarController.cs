@@ -68,7 +68,7 @@ public class CarController: MonoBehaviour {
     bool reachedMaxRotation = false;
     bool isMouseUp = false;
 
-	int platform;
+	RuntimePlatform platform;
     RaycastHit hitt;
     public int i;
     RaycastHit hit;
@@ -101,7 +101,7 @@ public class CarController: MonoBehaviour {
         apply_brakes = false;
 
 		//Platform checking
-		platform = (int) (Application.platform);
+		platform = Application.platform;
 
 		carscript = (CarController)transform.GetComponent("CarController");
         flag = false;
@@ -217,12 +217,12 @@ public class CarController: MonoBehaviour {
             Touch touch;
             int tc = Input.touchCount;
 
-            // With no touches on the platform codes checked here, both pedals are released so a
-            // lifted finger never leaves gas or brake on.
+            // With no touches on Android or iPhone, both pedals are released so a lifted finger
+            // never leaves gas or brake on.
             if (tc == 0)
             {
                 //Android Release
-                if ((platform == 11) || (platform == 8))
+                if ((platform == RuntimePlatform.Android) || (platform == RuntimePlatform.IPhonePlayer))
                 {
                     power = 0;
                     brake = 0;
@@ -234,9 +234,9 @@ public class CarController: MonoBehaviour {
             touchDown = false;
 
 
-            // Platform codes 0 and 7 take mouse input; every other platform takes the touch branch
-            // below.
-            if ((platform == 0) || (platform == 7))
+            // The Mac and Windows editors take mouse input; every other platform takes the touch
+            // branch below.
+            if ((platform == RuntimePlatform.OSXEditor) || (platform == RuntimePlatform.WindowsEditor))
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))

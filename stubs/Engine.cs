@@ -197,7 +197,9 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
+		OSXEditor = 0,
 		WindowsEditor = 7,
+		IPhonePlayer = 8,
 		Android = 11,
 	}
 
