@@ -110,17 +110,14 @@ public class CarController: MonoBehaviour {
         // Pins each pad a fixed scaled distance from the right screen edge while keeping its depth
         // and height, so the layout follows screen width.
         g.x = Screen.width - Utils.getX(70);
-        Vector3 g2 = hcamera.ScreenToWorldPoint(g);
-        GasPad.transform.position = g2;
+        GasPad.transform.position = hcamera.ScreenToWorldPoint(g);
 
         g = hcamera.WorldToScreenPoint(BreakPad.transform.position);
         g.x = Screen.width - Utils.getX(180);
-        g2 = hcamera.ScreenToWorldPoint(g);
-        BreakPad.transform.position = g2;
+        BreakPad.transform.position = hcamera.ScreenToWorldPoint(g);
         g = hcamera.WorldToScreenPoint(GearPad.transform.position);
         g.x = Screen.width - Utils.getX(70);
-        g2 = hcamera.ScreenToWorldPoint(g);
-        GearPad.transform.position = g2;
+        GearPad.transform.position = hcamera.ScreenToWorldPoint(g);
 
         // With the default "steer" setting of 15 this gives 270 / 15 = 18; a stored 0 would divide
         // by zero, giving infinity.
@@ -481,7 +478,7 @@ public class CarController: MonoBehaviour {
 
             // Final torque is 0.6 of enginePower, e.g. enginePower 500 gives 300, or -300 in
             // reverse.
-            power = power * enginePower * 1;
+            power = power * enginePower;
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
 

@@ -92,13 +92,12 @@ public class GameDialogs : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("LevelOpen") < Application.loadedLevel-1)
 			PlayerPrefs.SetInt ("LevelOpen", Application.loadedLevel-1);
 		
-		int tempCash=PlayerPrefs.GetInt("Cash");
 		// Cash is raised to at least (scene index - 2) * 1000, e.g. scene 5 gives 3000; it is
 		// never lowered.
 		int bonus = (Application.loadedLevel-2)*1000;
-		if(tempCash < bonus)
+		if(PlayerPrefs.GetInt("Cash") < bonus)
 		{
-			PlayerPrefs.SetInt ("Cash", (Application.loadedLevel-2)*1000);
+			PlayerPrefs.SetInt ("Cash", bonus);
 		}
 		
 		ShowAdd();
@@ -149,8 +148,6 @@ public class GameDialogs : MonoBehaviour {
 		TimeController.isGamePaused = true;
 		
 		audio.PlayOneShot(levelfail);
-		
-		TimeController.isGamePaused = true;	
 		
 		timesup.SetActive (true);
 		
