@@ -165,9 +165,9 @@ public class CarController: MonoBehaviour {
 
     public bool soundPlay = true;
     public bool soundStopFlag = true;
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
 
     }
 

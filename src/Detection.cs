@@ -20,9 +20,9 @@ public class Detection : MonoBehaviour {
 
 				
 		// Casts up to 20 units along the body's local down axis to detect the bay underneath.
-		Vector3 down = transform.TransformDirection(Vector3.up);
+		Vector3 up = transform.TransformDirection(Vector3.up);
 		
-		if (Physics.Raycast(transform.position, -down, out hit, 20.0f)) {
+		if (Physics.Raycast(transform.position, -up, out hit, 20.0f)) {
 			if (hit.collider.name == "Parking1") {
 				// The parked flag makes the snap, pause and success dialog run only once.
 				if (!parked) {				

@@ -63,14 +63,14 @@ public class GameDialogs : MonoBehaviour {
 	void Update () {
 	}
 	
-	bool flg;
+	bool adShown;
 	public void ShowAdd()
 	{
-		// flg limits the interstitial to once per scene, however many dialogs or restarts call it.
-		if(!flg)
+		// adShown limits the interstitial to once per scene, however many dialogs or restarts call it.
+		if(!adShown)
 		{
 			btn_Paused.SetActive(false);
-			flg = true;
+			adShown = true;
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 		}
 	}
@@ -117,18 +117,18 @@ public class GameDialogs : MonoBehaviour {
 		ShowAdd();
 	}
 	
-	public void Dia_Paused(bool a)
+	public void Dia_Paused(bool show)
 	{		
-		paused.SetActive (a);
-		allBG.SetActive (a);
+		paused.SetActive (show);
+		allBG.SetActive (show);
 		
-		if (a) {
+		if (show) {
 			MoPubAds.showBanner ();
 		} else {
 			MoPubAds.hideBanner ();
 		}
 		// Controls are hidden while the pause dialog shows and restored when it closes.
-		DisableVehControls (!a);
+		DisableVehControls (!show);
 	}
 
 	public void Dia_GameOver()
@@ -157,11 +157,11 @@ public class GameDialogs : MonoBehaviour {
 		ShowAdd();
 	}
 	
-	public void DisableVehControls(bool a)
+	public void DisableVehControls(bool active)
 	{
-		gearpad.SetActive (a);
-		breakpad.SetActive (a);
-		racepad.SetActive (a);
+		gearpad.SetActive (active);
+		breakpad.SetActive (active);
+		racepad.SetActive (active);
 	}
 
 	public void Btn_Main()

@@ -5,7 +5,7 @@ public class excavatormovement : MonoBehaviour {
 
 
 	public GameObject dumperArrow;
-	bool status;
+	bool isSwingingOut;
 	bool isjoystickup;
 	float yamount;
 	RaycastHit hit,hit2;
@@ -45,10 +45,10 @@ public Camera hcamera;
 	
 	// Update is called once per frame
 	void Update () {
-		// While status is set, yamount climbs 0.005 per frame to about 0.7, which takes about 140
-		// frames. The body turns yamount degrees per frame, so the swing speed depends on the
-		// frame rate.
-		if (status) {
+		// While isSwingingOut is set, yamount climbs 0.005 per frame to about 0.7, which takes
+		// about 140 frames. The body turns yamount degrees per frame, so the swing speed depends
+		// on the frame rate.
+		if (isSwingingOut) {
 			if(yamount<=0.7f){
 				
 				excavatorinsand.SetActive(true);
@@ -61,7 +61,7 @@ public Camera hcamera;
 						dumped=true;
 					}
 					Debug.Log(yamount);
-					status=false;
+					isSwingingOut=false;
 					excavatorinsand.SetActive(false);
 					sandindumper.SetActive(true);
 				}
@@ -72,7 +72,7 @@ public Camera hcamera;
 			}
 
 		// The swing back uses shrinking steps until yamount drops below zero.
-		if (!status) {
+		if (!isSwingingOut) {
 						if (yamount >= 0) {
 								yamount = yamount - 0.005f;
 								excavatorbody.transform.Rotate (0, -yamount, 0);
@@ -94,7 +94,7 @@ public Camera hcamera;
 				fillAgainTextMesh.SetActive(false);
 				
 				Debug.Log("new "+hit.collider.gameObject.name);
-				status= !status;
+				isSwingingOut= !isSwingingOut;
 				hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite=joyReverse;
 				isjoystickup=!isjoystickup;
 				isJoyStickPressed=true;
