@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each job of the game, numbered as in JOBS.md.</summary>
+/// <summary>One short test for each job of the game, played as the player plays it.</summary>
 public class JobTests : Playing
 {
 	[Fact]
-	public void Job1_MenuOpensStoreMailAndExitDialog ()
+	public void Menu_OpensStoreMailAndExitDialog ()
 	{
 		string log = Play ("click moreapps", "click feedback", "click exit");
 		Assert.Contains ("open https://play.google.com/store/apps/developer", log);
@@ -24,7 +24,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job1_BackAtTheMenuAfterPlayShowsTheAds ()
+	public void Menu_BackAfterPlayShowsTheAds ()
 	{
 		ToLevel (1);
 		string log = Play ("press MainCamera Btn_Main", "wait 0.1");
@@ -37,7 +37,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job2_ShopBuysAnExcavatorAndGoesOn ()
+	public void Shop_BuysAnExcavatorAndGoesOn ()
 	{
 		PlayerPrefs.SetInt ("Cash", 6000);
 		Play ("click play");
@@ -54,7 +54,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job3_LevelSelectionLoadsOnlyUnlockedLevels ()
+	public void LevelSelection_LoadsOnlyUnlockedLevels ()
 	{
 		PlayerPrefs.SetInt ("LevelOpen", 2);
 		Assert.Contains ("ad: interstitial interstitial-selection shown", Play ("click play", "click select"));
@@ -68,7 +68,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job4_DiggingHandsControlToTheDumper ()
+	public void Digging_HandsControlToTheDumper ()
 	{
 		ToLevel (1);
 		string log = Play ("click joystick", "wait 1", "click joystick");
@@ -86,7 +86,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job5_OnlyTheChosenExcavatorShowsAndBrakesReachBoth ()
+	public void Vehicles_OnlyTheChosenExcavatorShowsAndBrakesReachBoth ()
 	{
 		PlayerPrefs.SetInt ("backtruckstatus", 1);
 		PlayerPrefs.SetInt ("LevelOpen", 3);
@@ -100,7 +100,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job6_GasDrivesTheRearWheelsAndTheWheelSteers ()
+	public void Driving_GasDrivesTheRearWheelsAndTheWheelSteers ()
 	{
 		ToLevel (3);
 		CarController car = Obj ("excavator1").GetComponent<CarController> ();
@@ -130,7 +130,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job7_TheDumperParksInItsBayAndSucceeds ()
+	public void Parking_TheDumperParksInItsBayAndSucceeds ()
 	{
 		ToLevel (1);
 		Play ("click joystick", "wait 3", "hold GasPad 3", "wait 1");
@@ -148,7 +148,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job8_TheCarParksInTheFirstBayThenTheDumperInTheSecond ()
+	public void Parking_TheCarParksInTheFirstBayThenTheDumperInTheSecond ()
 	{
 		ToLevel (3);
 		Play ("hold GasPad 3", "wait 3");
@@ -168,7 +168,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job9_DialogButtonsPauseResumeRestartAndMoveOn ()
+	public void Dialogs_ButtonsPauseResumeRestartAndMoveOn ()
 	{
 		ToLevel (1);
 		Assert.Contains ("ad: banner", Play ("press MainCamera Dia_Paused true"));
@@ -190,7 +190,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job10_TimeRunningOutEndsTheLevel ()
+	public void Timer_RunningOutEndsTheLevel ()
 	{
 		ToLevel (3);
 		Play ("wait 1");
@@ -211,7 +211,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job11_CameraSwitchesToCockpitAndLightsToggle ()
+	public void Camera_SwitchesToCockpitAndLightsToggle ()
 	{
 		ToLevel (1);
 		Play ("press MainCamera SwitchCamera");
@@ -231,7 +231,7 @@ public class JobTests : Playing
 	}
 
 	[Fact]
-	public void Job12_TheRampOpensForTheCarOnTheLevelBeforeItEnters ()
+	public void Ramp_OpensForTheCarOnTheLevelBeforeItEnters ()
 	{
 		ToLevel (3);
 		Assert.Contains ("ramp plays open_ramp", Play ("press ramptrigger OpenRamp"));
