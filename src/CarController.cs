@@ -284,24 +284,8 @@ public class CarController: MonoBehaviour {
                         }
                     }
 
-                    if (Input.GetMouseButtonUp(0))
-                    {
-                        if (Physics.Raycast(ray, out hit))
-                        {
-                            if (hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
-                            {
-                                power = 0;
-                                brake = 0;
-                                apply_brakes = false;
-                                apply_gas = false;
-                            }
-                        }
-
-                    }
-
-
                 }
-                // Letting go off the pads releases them too.
+                // A release anywhere, on the pads or off them, lets go of both pedals.
                 if (Input.GetMouseButtonUp(0))
                 {
                     apply_brakes = false;
